@@ -97,6 +97,7 @@ namespace Ixlelin.UserPanel
                 objRetrieveEntity = new CriteriaRetrieve(typeof(PNCZTBMEntity));      
                 objRetrieveEntity.Top = 1;                                                  
                 objCondition = objRetrieveEntity.NewCondition();                           
+                objCondition.Equals("PN_WCZ_CODE",_Entity.PN_WCZ_CODE);
                                                                                                           
                 _DataPermission.TABLE_NAME = "PNCZTBM";                               
                 _DataPermission.AccessCondition(objCondition);                                                  

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.Hosting;
 using Mono.Data.Sqlite;
@@ -56,6 +58,29 @@ namespace Ixlelin.Tests
 		protected static string Open(string values)
 		{
 			return WebHost.Get("ZZLiveBlock=DEMO&" + values);
+		}
+
+		/// <summary>A post from the page of zone Z1, as its buttons send it.</summary>
+		protected static string Job(string values)
+		{
+			return Open("IsPostBack=Y&ZZPanel.UID02212J.XPN_WCZ_CODE=Z1&" + values);
+		}
+
+		/// <summary>The value of the page's input of that name.</summary>
+		protected static string Field(string page, string name)
+		{
+			return HttpUtility.HtmlDecode(Regex.Match(page, "name=\"" + Regex.Escape(name) + "\" value=\"([^\"]*)\"").Groups[1].Value);
+		}
+
+		protected static string Sign(string page)
+		{
+			return Field(page, "Txt_PNSIGNM_PN_SIGN_CODE");
+		}
+
+		/// <summary>The PK_DATA of a sign record.</summary>
+		protected static string Key(string zone, string sign)
+		{
+			return Convert.ToBase64String(Encoding.UTF8.GetBytes("PN_WCZ_CODE=" + zone)) + "|" + Convert.ToBase64String(Encoding.UTF8.GetBytes("PN_SIGN_CODE=" + sign));
 		}
 	}
 }
