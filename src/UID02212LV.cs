@@ -458,8 +458,8 @@ namespace Ixlelin.UserPanel
             /*-----------------------------*/
             /*-- ZZCDF_Start --*/
             objZZCDF.Process();
-            // Builds one control per custom-field row. A date type gives a date box, the codes "L"
-            // and "N" give a check box and a float box, and anything else gives a text box.
+            // Builds one control per custom-field row. By type CDF_TP_CODE, "D" gives a date box,
+            // "L" and "N" give a check box and a float box, and anything else gives a text box.
             foreach (VContexts row in objZZCDF.ZZCDFS)
             {
                 AComponent objControl;
@@ -467,11 +467,11 @@ namespace Ixlelin.UserPanel
                 {
                     objControl = new WebDateBox();
                 }
-                else if (row.getValue("CDF_CODE") == "L")
+                else if (row.getValue("CDF_TP_CODE") == "L")
                 {
                     objControl = new WebCheckBox();
                 }
-                else if (row.getValue("CDF_CODE") == "N")
+                else if (row.getValue("CDF_TP_CODE") == "N")
                 {
                     objControl = new WebFloatBox();
                 }
