@@ -421,15 +421,14 @@ namespace Dot.StreamObject
 		public void Close() { _Rows.Clear(); }
 	}
 
-	/// <summary>A table of rows built column by column: declare the columns, then AddNew, set, Update.</summary>
+	/// <summary>A table of rows by column name: XDeclareStart empties it, then AddNew, set, Update add a row.</summary>
 	public class Wxf
 	{
-		public List<string> Columns = new List<string>();
 		public List<Dictionary<string, object>> Rows = new List<Dictionary<string, object>>();
 		private Dictionary<string, object> _Row;
 
-		public void XDeclareStart() { Columns.Clear(); Rows.Clear(); }
-		public void XDeclare(AttributeMapping objMap) { Columns.Add(objMap.Name); }
+		public void XDeclareStart() { Rows.Clear(); }
+		public void XDeclare(AttributeMapping objMap) { }
 		public void XDeclareFinal() { }
 		public void AddNew() { _Row = new Dictionary<string, object>(); }
 
