@@ -221,7 +221,7 @@ namespace Ixlelin.UserPanel
                     
             QueryRows _Rows = new QueryRows(Trans);
             _Rows.CommandText = objZZQLite.SQLStatement;
-            _Rows.Top = 10;
+            _Rows.Top = objEventArgs.Top;
             _Rows.Open();
 
             Wxf _Wxf = new Wxf(); 
@@ -629,6 +629,7 @@ namespace Ixlelin.UserPanel
            objCondition.Equals("PN_WCZ_CODE",   _Entity.PN_WCZ_CODE);                                                                 
            objCondition.Equals("PN_SIGN_CODE",   _Entity.PN_SIGN_CODE);                                                                 
                                   
+           _DataPermission.TABLE_NAME = "PNSIGNM";                               
            _DataPermission.UpdateCondition(objCondition);     
 
            EntityObject objEntity = Trans.RetrieveEntity(objRetrieveEntity);

@@ -77,7 +77,7 @@ namespace Ixlelin.UserPanel
 					_XEventArgs.Data["LOOKUP_COLUMN_NAME"]="PN_SIGN_CODE";
 
 					_UID02212LV.ZZPanels["UID02212L","lookup"]=_UID02212LV.ZZLookup;
-					_UID02212LV.ZZPanels["UID02212L","column"]=_UID02212LV.ZZLookup;
+					_UID02212LV.ZZPanels["UID02212L","column"]=_UID02212LV.ZZWebOption;
 				}
 			}
 			else if(cDefined_Code=="PICKUP")

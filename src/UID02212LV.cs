@@ -302,7 +302,7 @@ namespace Ixlelin.UserPanel
             objPNSIGNM_PN_NET_CODEBrw.Data_Viewer = "";
             objPNSIGNM_PN_NET_CODEBrw.ACTIVE_FIELD = "PNNCDTM.PN_NET_CODE";
             objPNSIGNM_PN_NET_CODE.OnBlurEvents = "RefreshData('UGET0175A','XREF','Txt_PNSIGNM_PN_NET_CODE');";
-            objPNSIGNM_PN_NET_CODE.OnBlurEvents = "RefreshData('UGET0175A','VIEW','Txt_PNSIGNM_PN_NET_CODE');";
+            objPNSIGNM_PN_NET_CODE.OnBlurEvents += "RefreshData('UGET0175A','VIEW','Txt_PNSIGNM_PN_NET_CODE');";
             objPNSIGNM_PN_NET_CODE.UGET_CODE = "UGET0175A";
             //VARIABLE_PN_NET_NAME01
             objVARIABLE_PN_NET_NAME01.Name = "Txt_VARIABLE_PN_NET_NAME01";
@@ -646,6 +646,7 @@ namespace Ixlelin.UserPanel
             objZZBTNS.Process();
             if (objZZBTNS.BTNS != null)
             {
+                oWindow.AddToolBar(objZZBTNS.BTNS);
             }
             ZZBTNS objZZBTNS2 = new ZZBTNS();
             objZZBTNS2.BTNS_CODE = "ADVANCE;UID02212L";
@@ -659,6 +660,7 @@ namespace Ixlelin.UserPanel
             objZZBTNS2.Process();
             if (objZZBTNS2.BTNS != null)
             {
+                oWindow.AddToolBar(objZZBTNS2.BTNS);
             }
             /**--------List Setup---------*/
             oWindow.AddToolBar(objWebBTNS);

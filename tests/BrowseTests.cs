@@ -73,6 +73,10 @@ namespace Ixlelin.Tests
 		[Fact]
 		public void TabReturnRestoresTheLookupAndStageAndLoadsBySignCode()
 		{
+			string lookup = Job("ZZEventArgs=RETRIEVE:LOOKUP&Txt_Quick_Lookup=S002");
+			Assert.Equal("S002", Sign(lookup));
+			Assert.Equal("", Field(lookup, "ZZPanel.UID02212L.column"));
+
 			string page = Job("ZZEventArgs=RETRIEVE:ACTIVETAB&Txt_PNSIGNM_PN_SIGN_CODE=S003&ZZPanel.UID02212L.lookup=Night"
 				+ "&ZZPanel.UID02212L.column=PNSIGNM.PN_CONTEXT&ZZPanel.UID02212L.stage=ST1");
 

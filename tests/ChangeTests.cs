@@ -95,7 +95,7 @@ namespace Ixlelin.Tests
 		}
 
 		[Fact]
-		public void SearchReturnsAtMostTenKeyedRowsOfTheGivenColumns()
+		public void SearchReturnsTheRequestedNumberOfKeyedRowsOfTheGivenColumns()
 		{
 			for (int i = 10; i < 22; i++) Sql("INSERT INTO PNSIGNM (PN_WCZ_CODE, PN_SIGN_CODE) VALUES ('Z2', 'T" + i + "')");
 			XEventArgs objArgs = new XEventArgs();
@@ -115,6 +115,8 @@ namespace Ixlelin.Tests
 			Assert.Equal("Z2", objKey["PN_WCZ_CODE"]);
 			Assert.Equal("T10", objKey["PN_SIGN_CODE"]);
 
+			objArgs.Top = 12;
+			Assert.Equal(12, Search("DEMO", objArgs).Wxf.Rows.Count);
 			Assert.Equal("NotAccessRight", Search("NOBODY", objArgs).Exceptions[0].Logistic);
 		}
 
