@@ -202,7 +202,6 @@ namespace Dot.StreamObject
 
 		public bool Writeable
 		{
-			get { return _Transaction != null; }
 			set
 			{
 				if (value && _Transaction == null)
@@ -434,14 +433,12 @@ namespace Dot.StreamObject
 
 		public object this[string cName]
 		{
-			get { object oValue; return _Row != null && _Row.TryGetValue(cName, out oValue) ? oValue : ""; }
 			set { _Row[cName] = value; }
 		}
 
 		public string PK_DATA
 		{
-			get { return (string)this["PK_DATA"]; }
-			set { this["PK_DATA"] = value; }
+			set { _Row["PK_DATA"] = value; }
 		}
 
 		public void Update() { Rows.Add(_Row); }
