@@ -227,9 +227,8 @@ namespace Ixlelin.UserPanel
             Wxf _Wxf = new Wxf(); 
 
             _Wxf.XDeclareStart(); 
-            foreach (AttributeMapping cColumn in (objZZQLite.AttributeMappings))
+            foreach (AttributeMapping cMap in objZZQLite.AttributeMappings)
             {
-                     AttributeMapping cMap = (AttributeMapping)cColumn;
                      _Wxf.XDeclare(cMap);
             }
             _Wxf.XDeclareFinal(); 
@@ -244,9 +243,8 @@ namespace Ixlelin.UserPanel
                 sPK = "";
                 _Wxf.AddNew();   
                 int i = 0;
-                foreach (AttributeMapping cColumn in (objZZQLite.AttributeMappings))
+                foreach (AttributeMapping cMap in objZZQLite.AttributeMappings)
                 {
-                     AttributeMapping cMap = (AttributeMapping)cColumn;
                      Object Value = _Rows[i];
                      _Wxf[cMap.Name] = Value;
                      cZZCOLUMN.getDefault(cMap.TableName,cMap.ColumnName); 
@@ -283,7 +281,6 @@ namespace Ixlelin.UserPanel
                 _Entity.Exceptions.Add(new LogisticException("UID02212L", "NotAccessRight", "")); 
                 return(_Entity); 
             }        
-            List <UID02212LE> _Entitys = new List <UID02212LE>();   
             CriteriaRetrieve objRetrieveEntity = new CriteriaRetrieve(typeof(PNSIGNMEntity));                    
             objRetrieveEntity.Top = objEventArgs.Top;                                                
             objCondition = objRetrieveEntity.NewCondition(); 
@@ -509,8 +506,6 @@ namespace Ixlelin.UserPanel
            }  
 
            PNSIGNMEntity objPNSIGNM = new PNSIGNMEntity();
-           ZZHDKeyLib  objZZHD = new ZZHDKeyLib();
-           objZZHD.Trans = Trans; 
 
            objPNSIGNM.PN_WCZ_CODE = _Entity.PN_WCZ_CODE;
            objPNSIGNM.PN_SIGN_CODE = _Entity.PN_SIGN_CODE;

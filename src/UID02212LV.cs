@@ -259,9 +259,6 @@ namespace Ixlelin.UserPanel
             _WebLookup.XWebOption = _WebOption;
             oWindow.AddLookUp(_WebLookup);
             //.........................................................
-            XOption _Option = new XOption();
-            _Option.UID_CODE = UID_CODE;
-            _Option.Trans = Trans;
             XDepend _XDepend = new XDepend();
             _XDepend.UID_CODE = UID_CODE;
             _XDepend.Trans = Trans;

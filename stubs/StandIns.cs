@@ -1,5 +1,5 @@
-// Plain stand-ins for framework pieces this screen only configures: XDepend (field
-// dependencies; none here), XOption and ZZHDKeyLib hold their properties only.
+// Plain stand-in for a framework piece this screen only configures: XDepend (field
+// dependencies; none here).
 using System.Collections.Generic;
 using Dot.StreamObject;
 
@@ -12,16 +12,5 @@ namespace Ixlelin.Framework.Business
 		public List<string> Depends = new List<string>();
 
 		public void Process() { }
-	}
-
-	public class XOption
-	{
-		public string UID_CODE = "";
-		public StreamContext Trans;
-	}
-
-	public class ZZHDKeyLib
-	{
-		public StreamContext Trans;
 	}
 }
