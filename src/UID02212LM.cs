@@ -772,11 +772,11 @@ namespace Ixlelin.UserPanel
          /// <summary>
          /// userdefine
          /// </summary>
-         /// <param name="cMethod">XEventArgs</param>
+         /// <param name="objEventArgs">XEventArgs</param>
          /// <param name="_Entity">UID02212LE</param>
          /// <returns>回傳值UID02212LE</returns>
 
-         public UID02212LE UserDefine(XEventArgs cMethod,UID02212LE _Entity)
+         public UID02212LE UserDefine(XEventArgs objEventArgs,UID02212LE _Entity)
          {
 
 

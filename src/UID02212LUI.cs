@@ -23,7 +23,7 @@ namespace Ixlelin.UserPanel
 		private WebLookup objWebLookup=new WebLookup();
 		private WebOption objWebOption=new WebOption();
 		private WebCellsPanel oWebWxfPanel=new WebCellsPanel();
-		private Ixlelin.Framework.ZZCaptions _Captions=new Ixlelin.Framework.ZZCaptions();			
+		private ZZCaptions _Captions=new ZZCaptions();			
 		private UID02212LV _UID02212LV=new UID02212LV();
 		#endregion
 
@@ -84,7 +84,7 @@ namespace Ixlelin.UserPanel
 			{
 				// PICKUP key is the PK_DATA form: Base64 parts split on '|', each holding
 				// NAME=value, so both key columns are read back by name.
-				Ixlelin.Framework.Util.Spliter poAPKEY=new Ixlelin.Framework.Util.Spliter(_UID02212LV.ZZEventOpts);
+				Spliter poAPKEY=new Spliter(_UID02212LV.ZZEventOpts);
 				poAPKEY.Separator='|';
 				poAPKEY.Separatorb='=';
 				poAPKEY.DecodeBase64=true;
@@ -176,7 +176,7 @@ namespace Ixlelin.UserPanel
 		{
 			UID02212LE poResult = _UID02212LM.Update(_UID02212LV.Entity);
 
-			Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME,"...123456...DATA_STATUS_CODE2 "+poResult.DATA_STATUS_CODE);
+			ZZTrace.Debug(ZFILE_NAME,"...123456...DATA_STATUS_CODE2 "+poResult.DATA_STATUS_CODE);
 		
 			foreach (LogisticException loItem in poResult.Exceptions)
 			{
@@ -337,7 +337,6 @@ namespace Ixlelin.UserPanel
 			_UID02212LV.OnInit(objHttpContext);
 
 			//爬HTTP中的Header之後
-			DbName=_UID02212LV.DbName;
 			DbName=_UID02212LV.DbName;
 			ZZEventArgs=_UID02212LV.ZZEventArgs;			
 			ZZVIEW_STATUS_CODE=_UID02212LV.ZZVIEW_STATUS_CODE;
