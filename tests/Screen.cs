@@ -1,10 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.Hosting;
+using Ixlelin.UserPanel;
 using Mono.Data.Sqlite;
 using Xunit;
 
@@ -80,7 +80,10 @@ namespace Ixlelin.Tests
 		/// <summary>The PK_DATA of a sign record.</summary>
 		protected static string Key(string zone, string sign)
 		{
-			return Convert.ToBase64String(Encoding.UTF8.GetBytes("PN_WCZ_CODE=" + zone)) + "|" + Convert.ToBase64String(Encoding.UTF8.GetBytes("PN_SIGN_CODE=" + sign));
+			UID02212LE objEntity = new UID02212LE();
+			objEntity.PN_WCZ_CODE = zone;
+			objEntity.PN_SIGN_CODE = sign;
+			return objEntity.PK_DATA;
 		}
 	}
 }
